@@ -1,0 +1,59 @@
+using System;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Drawing;
+
+namespace Altetro
+{
+    [ToolboxBitmap(typeof(ComboBox))]
+    public class ComboFindItem : ComboBox
+    {
+        /// <summary>
+        /// Searching starts at this index, so items before it are never matched; the default 1
+        /// skips item 0.
+        /// </summary>
+        private int _startIt = 1;
+        private string _thisone;
+       
+        public ComboFindItem()
+        {
+            KeyUp += new KeyEventHandler(OnKeyUp);
+        }
+        [DefaultValue(1),Category("Appearance"), Description("Početni item za traženje")]
+        public int StartIt
+        { get { return _startIt; } set { _startIt = value; } }
+        
+        
+        private void OnKeyUp(object sender, KeyEventArgs e)
+        {
+            // A key code cannot be both below 65 and above 90, so this never returns and every key
+            // runs the search.
+            if ((int) e.KeyCode < 65 && (int) e.KeyCode > 90) return;
+            var acantle = this.Text;
+            // The loop stops before the last item, which is never matched.
+            for (var kk = _startIt; kk < Items.Count - 1; kk++)
+            {
+                var acon = Items[kk].ToString();
+                // Matches items whose start equals the typed text, ignoring case.
+                if (acon.Length >= acantle.Length && (acantle + acon.Substring(acantle.Length)).ToUpper() == acon.ToUpper())
+                {
+                    SelectedIndex = kk;
+                    Text = Items[kk].ToString();
+                    // Selects the completed remainder so further typing replaces it.
+                    SelectionStart = acantle.Length;
+                    SelectionLength = Text.Length - acantle.Length;
+                    _thisone = Text;
+                    return;
+                }
+            }
+            // With no match, restores the last matched text; before any match it is null and the
+            // catch sets the length to 0.
+            SelectedIndex = _startIt;
+            Text = _thisone;
+            SelectionStart = acantle.Length - 1;
+            try
+            { this.SelectionLength = _thisone.Length - acantle.Length + 1; }
+            catch { SelectionLength = 0; }
+        }
+    }  
+}

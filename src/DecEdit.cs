@@ -1,0 +1,127 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.ComponentModel;
+
+namespace Altetro
+{/// <summary>Slijedi deklaracija klase DecEdit koja naslijeduje TextBox kontrolu dostupnu u Formama.
+/// Promjene se rade u dva navrata. Prvo se klasa naslijedi, preimenuju joj se handleri te se navede da klasa naslijedi TextBox
+/// U konstuktoru se inicijaliziraju potrebne varijable te se navode handleri novih metoda koji će raditi specifičnosti nove kontrole.
+/// Treba velike pažnje kod prepisivanja promjenljivih iz kontrola (U CS nema makroa kao u VFP) što se sve ne prepisuje u novu klasu. Druge promjene neće biti potrebne dok se ne 
+/// počnu dodavati novi propertiji koji su nam hitniji od trenutka spremanja kontrole.
+/// </summary>
+    [ToolboxBitmap(typeof(Label))]
+    public class DecEdit : TextBox
+    {
+        /// <summary>
+        /// Written by the setter and on Leave, but the Value getter parses Text and does not read
+        /// this field.
+        /// </summary>
+        private decimal _value;
+        private char _currencyChar;
+        // Formatiranje stringa okida se u trenutku poziva funkcije ToString();
+        private string _format = "0.00";  
+        private int _precision = 2;
+
+
+        /// <summary>Konstruktorr klase DecEdit.</summary>
+        public DecEdit()
+        {
+            // Inicijalizacija TextBoxa.
+            TextAlign = HorizontalAlignment.Right;
+            // Assumes a culture where the comma is the decimal separator, as do the key filter and
+            // the parsing.
+            Text = "0,00";
+            // Thirteen characters cap the length of the typed text, including the sign and the
+            // comma.
+            MaxLength = 13;
+            Size = new System.Drawing.Size(130, 26);
+            // Navođenje handlera koji se odnose na unos. Prilikom koda potrebno je ovisno o 
+            // potrebama onemogućiti handlere koje ne trebaju.
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.KeyPress_DecEdit);
+            this.KeyUp += new System.Windows.Forms.KeyEventHandler(KeyUp_DecEdit);
+            this.Leave += new System.EventHandler(LeaveDecEdit);
+        }
+        /// <summary>Property Value obogaćuje kontrolu za numerički property koji se vraća
+        /// kao numerička vrijednost, nadvladava standardni text Property kao tip string </summary>
+        [System.Reflection.Obfuscation(Feature = "renaming"),Category("Appearance"), Description("Izražava numeričku vrijednost text propertya."), DefaultValue(0)] 
+        public decimal Value
+        {set{_value=value; string cwop = _value.ToString(); int nNote = cwop.IndexOf(","); Text = _value.ToString(_format); if (nNote > 0) 
+                { Text = Text + (cwop + "000").Substring(nNote, _precision + 1); } }
+         // Reading the value parses the current text, so a lone "-" or "," here makes
+         // decimal.Parse throw.
+         get{ if (this.Text.Length == 0) return 0; return decimal.Parse(this.Text); }
+    }
+        /// <summary>Set or Get Currency Character</summary>
+        [Category("Behavior"), Description("Gets or sets the character to use as a currency symbol when validating input."),DefaultValue('\0')]
+        public char CurrencyChar { set { _currencyChar = value; } get { return _currencyChar; } }
+        /// <summary>Set or get Precision, default= 2</summary>
+        [Category("Behavior"),Description("Označava maksimalni broj znakova iza decimalnog zareza."),DefaultValue(2)]
+        public int Precision { set { if (value < 0) throw new ArgumentOutOfRangeException("Property Precision", value.ToString(), "Vrijednost mora bit veča od 0");
+                                 // Zero is accepted; only negative values throw.
+                                 _precision = value; } 
+                               get { return _precision; } }
+        /// <summary>Set or get displaymask</summary>
+        [Category("Appearance"), Description("Oblik na koji će se vrijednost objekta prikazat."), DefaultValue(0)]
+        public string DisplayMask { set{_format=value;} get {return _format;} }
+
+        /// <summary>
+        /// Accepts digits and Backspace; the comma and minus are accepted only under the checks
+        /// below.
+        /// </summary>
+        private void KeyPress_DecEdit(object sender, KeyPressEventArgs e)
+        {
+            int key = e.KeyChar;
+            // Dopustiti upis brojeva, Backspace, ',' i '-' znaka.
+            if ((Int32)key == 8 || (Int32)key >= 48 && (Int32)key <= 57)    return;
+            var Czew = this.Text;
+            if (key == 44)
+            {
+                // Accepts a comma while none is present yet, or when the caret is at the start.
+                if (Czew.IndexOf(",") == -1 || this.SelectionStart == 0)     return;
+            }
+            if (key == 45)
+            {
+                if (Czew == "" || this.SelectionStart == 0) return;
+            }
+            // Setting Handled suppresses every key not accepted above, including control
+            // characters such as Ctrl+V.
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// A lone comma or minus-comma gets a leading zero, with the caret after the comma, so the
+        /// text stays parsable.
+        /// </summary>
+        private void KeyUp_DecEdit(object sender, KeyEventArgs e)
+        {
+            if (Text == ",")
+            {
+                Text = "0,";
+                SelectionStart = 2;
+            }
+            if (Text == "-,")
+            {
+                Text = "-0,";
+                SelectionStart = 3;
+            }
+        }
+
+        /// <summary>
+        /// Normalises the text on leave: unparsable text becomes 0, then it is formatted with
+        /// DisplayMask and parsed back.
+        /// </summary>
+        private void LeaveDecEdit(object sender, System.EventArgs e)
+        {
+            decimal zeroo = 0;
+            try
+            { zeroo = decimal.Parse(Text); }
+            catch { }
+            Javi.Poruka(_format);
+            Text = zeroo.ToString(_format);
+            // Parsing back the formatted text makes the value hold exactly the displayed, rounded
+            // number.
+            _value = decimal.Parse(Text);
+        }
+    }
+}
