@@ -1107,7 +1107,7 @@ namespace Altetro
         /// <summary>
         /// Returns the bitmap unscaled when either target dimension is 0.
         /// </summary>
-        public static Bitmap GetBitmapFromResx(string nameOfFile, int desiredWidth, int desiredHeight)
+        public static Bitmap GetBitmapFromResx(string nameOfFile, int desiredWidth = 0, int desiredHeight = 0)
         {
             Assembly myAssembly = Assembly.GetExecutingAssembly();
             ResourceManager rm = new ResourceManager("Altetro.Ikone", myAssembly);

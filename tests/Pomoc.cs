@@ -1,0 +1,72 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Altetro.Tests
+{
+    /// <summary>
+    /// Base of every test class: hr-HR culture, typing into a control and answering a message box.
+    /// </summary>
+    public abstract class Pomoc
+    {
+        protected Pomoc()
+        {
+            var hr = new CultureInfo("hr-HR");
+            CultureInfo.DefaultThreadCurrentCulture = hr;
+            Thread.CurrentThread.CurrentCulture = hr;
+        }
+
+        static readonly MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        static void Send(Control c, int msg, int wParam)
+        {
+            var m = Message.Create(c.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
+            wndProc.Invoke(c, new object[] { m });
+        }
+
+        /// <summary>Types each character as a user would: key down, character, key up.</summary>
+        protected static void Type(Control c, string text)
+        {
+            foreach (char ch in text)
+            {
+                int key = char.IsLetter(ch) ? char.ToUpperInvariant(ch) : ch == ',' ? (int)Keys.Oemcomma : ch == '-' ? (int)Keys.OemMinus : ch;
+                Send(c, 0x100, key);
+                Send(c, 0x102, ch);
+                Send(c, 0x101, key);
+            }
+        }
+
+        /// <summary>Presses a key that gives no character, such as Backspace.</summary>
+        protected static void Press(Control c, Keys key, char ch)
+        {
+            Send(c, 0x100, (int)key);
+            Send(c, 0x102, ch);
+            Send(c, 0x101, (int)key);
+        }
+
+        /// <summary>Answers the next message box with the given result; the returned check tells whether one was shown.</summary>
+        protected static Func<bool> Answer(DialogResult result)
+        {
+            bool answered = false;
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.Modal)
+                    {
+                        t.Stop();
+                        answered = true;
+                        f.DialogResult = result;
+                        return;
+                    }
+            };
+            t.Start();
+            return () => { t.Stop(); return answered; };
+        }
+    }
+}
