@@ -26,12 +26,10 @@ namespace Altetro
         
         private void OnKeyUp(object sender, KeyEventArgs e)
         {
-            // A key code cannot be both below 65 and above 90, so this never returns and every key
-            // runs the search.
-            if ((int) e.KeyCode < 65 && (int) e.KeyCode > 90) return;
+            // Only the letter keys A-Z run the search.
+            if ((int) e.KeyCode < 65 || (int) e.KeyCode > 90) return;
             var acantle = this.Text;
-            // The loop stops before the last item, which is never matched.
-            for (var kk = _startIt; kk < Items.Count - 1; kk++)
+            for (var kk = _startIt; kk < Items.Count; kk++)
             {
                 var acon = Items[kk].ToString();
                 // Matches items whose start equals the typed text, ignoring case.

@@ -96,8 +96,8 @@ namespace Altetro
                 _isStart = false;
 
             string mChar = e.KeyChar.ToString();
-            // "-" is the default so that separator positions and unlisted indices accept only "-".
-            string goodChar = "-";
+            // Positions not narrowed below accept any digit.
+            string goodChar = "0123456789";
             // Testira koji se znak šalje za svaki znak jer se svaki znak ispituje.
             switch (SelectionStart)
             {
@@ -105,7 +105,7 @@ namespace Altetro
                 case 3: goodChar = "01"; break;
                 case 4:
                     // Index 3 is the first month digit; when it is "0", the second month digit
-                    // keeps the "-" default.
+                    // keeps the any-digit default.
                     if (Text.Substring(3, 1) != "0")
                         goodChar = "0123456789";
                     break;
@@ -114,9 +114,9 @@ namespace Altetro
                 // here and fail only in the parse on Leave.
                 case 11: goodChar = "0123456789"; break;
                 case 12:
-                    // Only a leading "1" in the hour narrows the second digit; any other first
-                    // digit keeps the "-" default.
-                    if (Text.Substring(11, 1) == "1")
+                    // Only a leading "2" in the hour narrows the second digit to 20-23 h; any
+                    // other first digit keeps the any-digit default.
+                    if (Text.Substring(11, 1) == "2")
                         goodChar = "0123";
                     break;
                 case 14: goodChar = "012345"; break;

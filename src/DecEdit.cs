@@ -47,7 +47,7 @@ namespace Altetro
         [System.Reflection.Obfuscation(Feature = "renaming"),Category("Appearance"), Description("Izražava numeričku vrijednost text propertya."), DefaultValue(0)] 
         public decimal Value
         {set{_value=value; string cwop = _value.ToString(); int nNote = cwop.IndexOf(","); Text = _value.ToString(_format); if (nNote > 0) 
-                { Text = Text + (cwop + "000").Substring(nNote, _precision + 1); } }
+                { Text = cwop.Substring(0, nNote) + (cwop + "000").Substring(nNote, _precision + 1); } }
          // Reading the value parses the current text, so a lone "-" or "," here makes
          // decimal.Parse throw.
          get{ if (this.Text.Length == 0) return 0; return decimal.Parse(this.Text); }

@@ -23,7 +23,7 @@ namespace Altetro
         /// <summary>
         /// Formatiranje stringa okida se u trenutku poziva funkcije ToString();
         /// </summary>
-        private string _format="#";
+        private string _format="0";
 
 
         /// <summary>Konstruktor klase IntEdit koja je istovjetna klasi TextBox</summary>
@@ -47,8 +47,7 @@ namespace Altetro
         [Category("Appearance"), Description("Izražava numeričku vrijednost text propertya."),DefaultValue(0), System.Reflection.Obfuscation(Feature = "renaming")]
         public int Value
         {
-            // The text is formatted with DisplayMask; with the default "#", zero is displayed as
-            // an empty string.
+            // The text is formatted with DisplayMask; the default "0" shows zero as "0".
             set { _value = value; Text = _value.ToString(DisplayMask); }
             get { return _value; }
         }
@@ -90,8 +89,6 @@ namespace Altetro
             try
             { xInt = int.Parse(Text); }
             catch { }
-            // With the "#" mask, zero formats to an empty string, which int.Parse cannot read
-            // back.
             Text = xInt.ToString(_format);
             _value = int.Parse(Text);
         }

@@ -23,7 +23,7 @@ namespace Altetro.Tests
 
         static readonly MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        static void Send(Control c, int msg, int wParam)
+        protected static void Send(Control c, int msg, int wParam)
         {
             var m = Message.Create(c.Handle, msg, (IntPtr)wParam, IntPtr.Zero);
             wndProc.Invoke(c, new object[] { m });
