@@ -203,13 +203,12 @@ namespace Altetro
         }
 
         /// <summary>
-        /// The new extension is built from the old one's characters, so the file is moved onto its
-        /// own name; an empty extension makes Substring(1) throw.
+        /// Renames the file to the .bak extension.
         /// </summary>
         public static void RenameToBak(string filePath)
         {
             FileInfo fileInfo       = new FileInfo(filePath);
-            string   newExtension   = "." + fileInfo.Extension.Substring(1);
+            string   newExtension   = ".bak";
             fileInfo.MoveTo(Path.ChangeExtension(fileInfo.FullName, newExtension));
         }
 
@@ -480,13 +479,14 @@ namespace Altetro
         }
 
         /// <summary>
-        /// Adding 32 days always lands in the next month. Subtracting that date's day number then
-        /// gives the last day of the original month: 15.01.2024 becomes 16.02.2024, then
-        /// 31.01.2024.
+        /// Counted from the month's day 0, adding 32 days always lands in the next month.
+        /// Subtracting that date's day number then gives the last day of the original month:
+        /// 31.01.2024 becomes 01.02.2024, then 31.01.2024.
         /// </summary>
         public static string KrajMjeseca(string Datum)
         {
-            DateTime temp = Convert.ToDateTime(Datum).AddDays(32);
+            DateTime temp = Convert.ToDateTime(Datum);
+            temp = temp.AddDays(32 - temp.Day);
             return temp.AddDays(-temp.Day).ToString("dd.MM.yyyy");
         }
 
@@ -496,8 +496,8 @@ namespace Altetro
         }
 
         /// <summary>
-        /// Returns month plus the four-digit year, for example "032024"; SepMMYY keeps the dot,
-        /// giving "03.2024".
+        /// Returns month plus the two-digit year, for example "0324"; SepMMYY keeps the dot,
+        /// giving "03.24".
         /// </summary>
         public static string MMYY(DateTime Datum)
         {
@@ -550,7 +550,7 @@ namespace Altetro
         }
 
         /// <summary>
-        /// Quarter 0 means the whole year. Quarter 4 and other values leave both dates empty.
+        /// Quarter 0 means the whole year. Other values than 0 to 4 leave both dates empty.
         /// </summary>
         public static string GetKvartalRange(out string DoDana, int Kvartal, int Godina)
         {
@@ -573,6 +573,10 @@ namespace Altetro
                 case 3:
                     OdDana = "01.07." + Godina.ToString();
                     DoDana = "30.09." + Godina.ToString();
+                    break;
+                case 4:
+                    OdDana = "01.10." + Godina.ToString();
+                    DoDana = "31.12." + Godina.ToString();
                     break;
             }
             return OdDana;
@@ -812,13 +816,13 @@ namespace Altetro
         }
 
         /// <summary>
-        /// Expects digits and dashes only. Appends "HR" as 1727 plus "00" (the "123100" tail here
-        /// is used as the country block) and takes 98 − (n mod 97) as the check digits.
+        /// Expects digits and dashes only. Appends "HR" as 1727 plus "00" and takes 98 − (n mod 97)
+        /// as the check digits.
         /// </summary>
         public static string IbanFromZiro(string ziro)
         {
             string ibanString = ziro.Replace("-", string.Empty);
-            string newIban = ibanString + "123100";
+            string newIban = ibanString + "172700";
             int m9710 = Int32.Parse(newIban.Substring(0, 1));
 
             for (int i = 1; i < newIban.Length; i++)
@@ -1083,7 +1087,7 @@ namespace Altetro
                 return string.Empty;
 
             // Returns the first file matching the extension, in the order GetFiles gives.
-            return txtDir + @"\" + txtFiles[0]?.ToString();
+            return txtDir + @"\" + txtFiles[0]?.Name;
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace Altetro.Tests
         {
             var answered = Answer(DialogResult.No);
             Assert.Equal(DialogResult.No, Javi.Sell("Da li je?"));
-            Assert.True(answered());
+            Assert.Equal(1, answered());
         }
     }
 }

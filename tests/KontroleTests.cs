@@ -96,7 +96,7 @@ namespace Altetro.Tests
             Type(box, "5");
             var answered = Answer(DialogResult.OK);
             LeaveBox();
-            Assert.True(answered());
+            Assert.Equal(1, answered());
             Assert.Equal("0,50", box.Text);
             Assert.Equal(0.5m, box.Value);
         }
@@ -150,7 +150,7 @@ namespace Altetro.Tests
             var answered = Answer(DialogResult.OK);
             box.Focus();
             LeaveBox();
-            Assert.True(answered());
+            Assert.Equal(1, answered());
             Assert.Equal(0, box.Value);
         }
 

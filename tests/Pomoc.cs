@@ -49,18 +49,17 @@ namespace Altetro.Tests
             Send(c, 0x101, (int)key);
         }
 
-        /// <summary>Answers the next message box with the given result; the returned check tells whether one was shown.</summary>
-        protected static Func<bool> Answer(DialogResult result)
+        /// <summary>Answers every message box with the given result until the returned count is read.</summary>
+        protected static Func<int> Answer(DialogResult result)
         {
-            bool answered = false;
+            int answered = 0;
             var t = new System.Windows.Forms.Timer { Interval = 100 };
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
                     if (f.Modal)
                     {
-                        t.Stop();
-                        answered = true;
+                        answered++;
                         f.DialogResult = result;
                         return;
                     }
