@@ -914,9 +914,10 @@ namespace Altetro
         }
 
         /// <summary>
-        /// Writes the absolute value of the amount in Croatian words with kuna and lipa. The text
-        /// is right-aligned in a 15-character grid, so the position i fixes the place value. The
-        /// word tables and the position tests are tightly coupled, so change them together.
+        /// Writes the absolute value of the amount in Croatian words with kuna and lipa. The text,
+        /// with group separators, is right-aligned in a 15-character grid, so the position i fixes
+        /// the place value. The word tables and the position tests are tightly coupled, so change
+        /// them together.
         /// </summary>
         public static string Slovima(double nIznos)
         {
@@ -924,7 +925,7 @@ namespace Altetro
 
             string[] nJed = {
                                 "",
-                                "jedna",
+                                "sto",
                                 "dvjesta",
                                 "tristo",
                                 "četiristo",
@@ -975,14 +976,10 @@ namespace Altetro
                                    "devet"
                                };
 
-            bool prh = false;
-            if (nIznos >= 1) prh = true;
-            else prh = false;
-
-            string NumInWord = nIznos.ToString("0.00");
+            string NumInWord = nIznos.ToString("N2");
             int Duljina = NumInWord.Length;
-            // Pomak is the number of unused leading grid positions; amounts with more than 12
-            // integer digits make it negative.
+            // Pomak is the number of unused leading grid positions; the grid holds amounts up to
+            // 999.999.999,99.
             int Pomak = 15 - Duljina;
 
             bool BrojSaPara;
@@ -993,7 +990,8 @@ namespace Altetro
             string ToWords = "";
 
             bool pTisSt = false;
-            bool MuškiRod = false;
+            // Set by a non-zero digit, so an all-zero million or thousands group gets no word.
+            bool PunaGrupa = false;
             for (int i = Pomak; i < 15; i++)
             {
                  
@@ -1002,12 +1000,7 @@ namespace Altetro
                 {
                     string part = "";
                     int iCifra = System.Convert.ToInt16(cifra);
-                    if ((i == Pomak) && (iCifra == 1))
-                    {
-                        if (Pomak == 3) { ToWords = "tritiljarda"; continue;}
-                        if (Pomak == 7) {ToWords = "trimilijuna"; continue;}
-                        if (Pomak == 11) {ToWords = "tristotisuća"; continue;}
-                    }
+                    if (iCifra > 0) PunaGrupa = true;
                     
                     //stotice 1,5,9
                     if (i == 1 || i == 5 || i == 9)
@@ -1027,47 +1020,35 @@ namespace Altetro
 
                     if (i == 3 || i == 7 || i == 11 || i == 14)
                     {
-                        MuškiRod = false;
                         if (pTisSt) { pTisSt = false; part = nSti[iCifra];}
                         else
                         {
                             part = nJedSt[iCifra];
-                            if (iCifra == 1 & (i != 3)) part = "en";
-                            if (iCifra == 2 & (i != 3)) { part = "dvi"; MuškiRod = true; }
-                            if ((i == 3) | (i == 4)) MuškiRod = true;
+                            if (iCifra == 1 & (i == 3)) part = "jedan";
                         }
                         ToWords = ToWords + part;
                     }
 
                     // kombinacije 
-                    if (i == 3) ToWords = ToWords + " ";
+                    if (i == 3)
+                    {
+                        if (PunaGrupa) ToWords = ToWords + "milion";
+                        PunaGrupa = false;
+                    }
                     if (i == 7)
                     {
-                        if (MuškiRod) ToWords = ToWords + "jedna hiljada";
-                        else ToWords = ToWords + "hiljada";
+                        if (PunaGrupa) ToWords = ToWords + "hiljada";
+                        PunaGrupa = false;
                     }
 
                     if (i == 11)
-                    {
-                        if (prh)
-                        {
-                            if (MuškiRod)
-                                ToWords = ToWords + "jedan milion";
-                            else ToWords = ToWords + "milion";
-                            if (BrojSaPara) ToWords = ToWords + " i";
-                        }
-                    }
-
-                    if (i == 11 && !prh)
                         if (BrojSaPara)
-                            ToWords = ToWords + " kuna i";
+                            ToWords = ToWords + " kuna i ";
                         else ToWords = ToWords + " kuna";
 
                     if (i == 14)
                         if (BrojSaPara)
-                            if (MuškiRod)
-                                ToWords = ToWords + " jedna lipa";
-                            else ToWords = ToWords + " lipa";
+                            ToWords = ToWords + " lipa";
                 }
 
             }
