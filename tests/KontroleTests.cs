@@ -46,7 +46,7 @@ namespace Altetro.Tests
             Type(combo, "k");
             Assert.Equal("Kruška", combo.Text);
             Assert.Equal(1, combo.SelectionStart);
-            Press(combo, Keys.Back, '\b');
+            Type(combo, "\b");
             Assert.Equal("K", combo.Text);
         }
 

@@ -29,7 +29,7 @@ namespace Altetro.Tests
             wndProc.Invoke(c, new object[] { m });
         }
 
-        /// <summary>Types each character as a user would: key down, character, key up.</summary>
+        /// <summary>Types each character, Backspace as "\b", as a user would: key down, character, key up.</summary>
         protected static void Type(Control c, string text)
         {
             foreach (char ch in text)
@@ -39,14 +39,6 @@ namespace Altetro.Tests
                 Send(c, 0x102, ch);
                 Send(c, 0x101, key);
             }
-        }
-
-        /// <summary>Presses a key that gives no character, such as Backspace.</summary>
-        protected static void Press(Control c, Keys key, char ch)
-        {
-            Send(c, 0x100, (int)key);
-            Send(c, 0x102, ch);
-            Send(c, 0x101, (int)key);
         }
 
         /// <summary>Answers every message box with the given result until the returned count is read.</summary>
