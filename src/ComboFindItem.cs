@@ -45,8 +45,8 @@ namespace Altetro
                 }
             }
             // With no match, restores the last matched text; before any match it is null and the
-            // catch sets the length to 0.
-            SelectedIndex = _startIt;
+            // catch sets the length to 0. A list that ends before StartIt keeps its selection.
+            if (_startIt < Items.Count) SelectedIndex = _startIt;
             Text = _thisone;
             SelectionStart = acantle.Length - 1;
             try

@@ -73,9 +73,8 @@ namespace Altetro
         /// <summary>Priprema za pritisak tipki Lijevo ili desno.</summary>
         public void DateTimeEdit_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            // Handled is set for every key here, so all keys are marked handled, not only the
-            // arrow keys.
-            e.Handled = true;
+            // Only the moves made here are marked handled; other keys keep their default processing.
+            e.Handled = e.KeyCode == Keys.Left || (e.KeyCode == Keys.Right && SelectionStart < 7);
             // Jumps from the date part straight to the hour at index 11.
             if (e.KeyCode == Keys.Right && SelectionStart < 7)  // skok za 1
                 SelectionStart = 11;
@@ -104,10 +103,10 @@ namespace Altetro
                 case 0: goodChar = "0123"; break;
                 case 3: goodChar = "01"; break;
                 case 4:
-                    // Index 3 is the first month digit; when it is "0", the second month digit
-                    // keeps the any-digit default.
-                    if (Text.Substring(3, 1) != "0")
-                        goodChar = "0123456789";
+                    // Index 3 is the first month digit; after a "1" the second month digit is
+                    // narrowed to 10-12, after a "0" it keeps the any-digit default.
+                    if (Text.Substring(3, 1) == "1")
+                        goodChar = "012";
                     break;
                 case 6: goodChar = "0123"; break;
                 // Index 11 is the first hour digit and accepts any digit, so hours above 23 pass

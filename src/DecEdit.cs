@@ -48,9 +48,9 @@ namespace Altetro
         public decimal Value
         {set{_value=value; string cwop = _value.ToString(); int nNote = cwop.IndexOf(","); Text = _value.ToString(_format); if (nNote > 0) 
                 { Text = cwop.Substring(0, nNote) + (cwop + "000").Substring(nNote, _precision + 1); } }
-         // Reading the value parses the current text, so a lone "-" or "," here makes
-         // decimal.Parse throw.
-         get{ if (this.Text.Length == 0) return 0; return decimal.Parse(this.Text); }
+         // Reading the value parses the current text; text that does not parse, such as a lone
+         // "-", reads as 0.
+         get{ if (this.Text.Length == 0) return 0; decimal zeroo; decimal.TryParse(this.Text, out zeroo); return zeroo; }
     }
         /// <summary>Set or Get Currency Character</summary>
         [Category("Behavior"), Description("Gets or sets the character to use as a currency symbol when validating input."),DefaultValue('\0')]
@@ -77,8 +77,8 @@ namespace Altetro
             var Czew = this.Text;
             if (key == 44)
             {
-                // Accepts a comma while none is present yet, or when the caret is at the start.
-                if (Czew.IndexOf(",") == -1 || this.SelectionStart == 0)     return;
+                // Accepts a comma while none is present yet, or when the selection replaces it.
+                if (Czew.IndexOf(",") == -1 || this.SelectedText.IndexOf(",") != -1)     return;
             }
             if (key == 45)
             {

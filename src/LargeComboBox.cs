@@ -28,7 +28,7 @@ namespace Altetro
             // Measure the string.
             size = e.Graphics.MeasureString(mstr, Font);
             // Set the item's height.
-            int maxLine = mkod.Length * 7 - 14; //udaljenost šifre od imena
+            int maxLine = mkod.Length * 7 + 14; //udaljenost šifre od imena
             int breakPont = Width - maxLine - 25; //max širina znakova / 
             // For example, text 500 wide with a 200-pixel break point and 15-pixel lines gives
             // 2*15+16 = 46; integer division drops the partial last line.
@@ -37,6 +37,8 @@ namespace Altetro
 
         private void OnDrawItem(object sender, DrawItemEventArgs e)
         {
+            // Index -1 (no item, e.g. an empty list) has nothing to draw.
+            if (e.Index < 0) return;
             DataView Tbl = (DataView)((ComboBox)sender).DataSource;
             // Get the item text.
             var mkod = Tbl[e.Index][0].ToString();
@@ -46,11 +48,11 @@ namespace Altetro
             // Draw the text.
             int maxLine = mkod.Length * 7 + 14;
             // The code is drawn vertically centred; the text starts right after it and wraps
-            // inside the item bounds.
+            // at the break point that OnMeasureItem measured, inside the item bounds.
             e.Graphics.DrawString(mkod, e.Font,
                 Brushes.Black, new RectangleF(e.Bounds.X + 5, e.Bounds.Y+e.Bounds.Height/2-8, maxLine, e.Bounds.Height));
             e.Graphics.DrawString(mstr, e.Font,
-                Brushes.Black, new RectangleF(e.Bounds.X + maxLine, e.Bounds.Y, e.Bounds.Width - 25, e.Bounds.Height));
+                Brushes.Black, new RectangleF(e.Bounds.X + maxLine, e.Bounds.Y, e.Bounds.Width - maxLine - 25, e.Bounds.Height));
             // Draw the focus rectangle.
             e.DrawFocusRectangle();
         }

@@ -154,8 +154,8 @@ namespace Altetro
                 using (LinearGradientBrush gb = new LinearGradientBrush(rect, inActive, Color.White, 90f))
                 {
                     e.Graphics.FillPath(gb, rrf.Path);
-                    // Creates a pen that is not disposed on each paint of the disabled state.
-                    e.Graphics.DrawPath(new Pen(CBo, _borderSize), rrf.Path);
+                    using (Pen p = new Pen(CBo, _borderSize))
+                        e.Graphics.DrawPath(p, rrf.Path);
                 }
             }
             // Throws when the image list is empty, so every subclass must fill it in its
@@ -237,8 +237,7 @@ namespace Altetro
         {
             // While the button has focus it keeps the highlighted state even after the mouse
             // leaves.
-            if (Focused) return;
-            state = MouseState.Leave;
+            if (!Focused) state = MouseState.Leave;
             base.OnMouseLeave(e);
             Invalidate();
         }

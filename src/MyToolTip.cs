@@ -19,10 +19,9 @@ namespace Altetro
             this.OwnerDraw = false;
         }
         /// <summary>
-        /// Does not call the base constructor with the container, so the tooltip is not added to
-        /// it.
+        /// The base constructor adds the tooltip to the container, which disposes it with the form.
         /// </summary>
-        public MyToolTip(System.ComponentModel.IContainer Cont)
+        public MyToolTip(System.ComponentModel.IContainer Cont) : base(Cont)
         {
             // Set up the delays for the ToolTip.
             UseAnimation = true;

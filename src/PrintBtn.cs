@@ -71,6 +71,8 @@ namespace Altetro
         {
             set
             {
+                // A Simplex button goes back to print mode before it stops taking mode changes.
+                if (value && _mod > 0) Mod = 0;
                 _simplex = value;
                 if (_simplex)
                     toolTip1.SetToolTip(this,  "");

@@ -31,8 +31,7 @@ namespace Altetro
 
         /// <summary>
         /// Returns the trimmed text between the first occurrence of start and the first occurrence
-        /// of end. The end is searched from the start of the line, not after start, so if end
-        /// occurs before start the length goes negative and the catch path is taken.
+        /// of end after it.
         /// </summary>
         public static string BetwenString(string line, string start, string end)
         {
@@ -43,7 +42,7 @@ namespace Altetro
 
             end_pos = -1;
             // A null end means the value runs to the end of the line.
-            if (end != null) end_pos = line.IndexOf(end);
+            if (end != null) end_pos = line.IndexOf(end, start_pos);
             if (end_pos == -1) end_pos = line.Length;
 
             len = end_pos - start_pos;
@@ -356,15 +355,18 @@ namespace Altetro
             string tExceptionOpis = DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss") + @" " + To.ToString() + @" - " + Attached;
             try
             {
-                MailMessage msg = new MailMessage(From, To, Subject, Body);
-                msg.Headers.Add("Return-Receipt-To", From);
-                msg.DeliveryNotificationOptions = DeliveryNotificationOptions.OnSuccess;
+                // Disposing the message releases the attached file, sent or not.
+                using (MailMessage msg = new MailMessage(From, To, Subject, Body))
+                {
+                    msg.Headers.Add("Return-Receipt-To", From);
+                    msg.DeliveryNotificationOptions = DeliveryNotificationOptions.OnSuccess;
 
-                // dodavanje priloga
-                msg.Attachments.Add(new Attachment(Attached));
+                    // dodavanje priloga
+                    msg.Attachments.Add(new Attachment(Attached));
 
-                SmtpClient client = new SmtpClient(User.MailServer);
-                client.Send(msg);
+                    using (SmtpClient client = new SmtpClient(User.MailServer))
+                        client.Send(msg);
+                }
             }
             catch
             {
@@ -876,14 +878,15 @@ namespace Altetro
         }
 
         /// <summary>
-        /// Hashes the whole file read into memory and returns lowercase hex. The stream is not
-        /// disposed, and a single Read call may return fewer bytes than the file holds.
+        /// Hashes the whole file read into memory and returns lowercase hex. A single Read call may
+        /// return fewer bytes than the file holds.
         /// </summary>
         public static string GetSHA1(string path)
         {
             FileStream fs = File.OpenRead(path);
             byte[] content = new byte[fs.Length];
             fs.Read(content, 0, content.Length);
+            fs.Close();
             System.Text.UnicodeEncoding encoding = new System.Text.UnicodeEncoding();
             SHA1Managed sha1 = new SHA1Managed();
             byte[] result = sha1.ComputeHash(content);
@@ -1106,6 +1109,7 @@ namespace Altetro
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             g.DrawImage(tBitmap, 0, 0, resizedBitmap.Width, resizedBitmap.Height);
             g.Dispose();
+            tBitmap.Dispose();
 
             return resizedBitmap;
         }
@@ -1236,7 +1240,7 @@ namespace Altetro
 
         /// <summary>
         /// Allows backspace and digits. A comma is allowed only when the text has no comma yet or
-        /// the caret is at the start, and a minus only in empty text or at the start. Every other
+        /// the selection replaces it, and a minus only in empty text or at the start. Every other
         /// key is discarded.
         /// </summary>
         private void KeyPressH(Object sender, KeyPressEventArgs e)
@@ -1250,7 +1254,7 @@ namespace Altetro
             //if zarez
             if (nChar == 44)
             {
-                if (itext.IndexOf(',') == -1 || this.SelectionStart == 0) return;
+                if (itext.IndexOf(',') == -1 || this.SelectedText.IndexOf(',') != -1) return;
             }
             //if minus
             if (nChar == 45)
@@ -1264,12 +1268,12 @@ namespace Altetro
         {
             if (this.Text == ",")
             {
-                this.Text = "  0.00";
+                this.Text = "0,";
                 this.SelectionStart = 2;
             }
-            if (this.Text == "  0.00")
+            if (this.Text == "-,")
             {
-                this.Text = "    0.00";
+                this.Text = "-0,";
                 this.SelectionStart = 3;
             } 
         }

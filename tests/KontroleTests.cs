@@ -48,6 +48,10 @@ namespace Altetro.Tests
             Assert.Equal(1, combo.SelectionStart);
             Type(combo, "\b");
             Assert.Equal("K", combo.Text);
+            var one = Host(new ComboFindItem());
+            one.Items.Add("(svi)");
+            Type(one, "x");
+            Assert.Equal(-1, one.SelectedIndex);
         }
 
         [Fact]
@@ -58,6 +62,12 @@ namespace Altetro.Tests
             Host(box);
             Type(box, "050320241430");
             Assert.Equal("05.03.2024 14:30", box.Text);
+            Action<Keys> press = k => { Send(box, 0x100, (int)k); Send(box, 0x101, (int)k); };
+            press(Keys.Home);
+            Assert.Equal(0, box.SelectionStart);
+            press(Keys.Right);
+            press(Keys.Right);
+            Assert.Equal(12, box.SelectionStart);
             LeaveBox();
             Assert.Equal(new DateTime(2024, 3, 5, 14, 30, 0), box.Value);
         }
@@ -69,6 +79,10 @@ namespace Altetro.Tests
             Type(box, "7");
             Assert.Equal(0, box.SelectionStart);
             Type(box, "3");
+            Type(box, "2");
+            Assert.Equal("32.12.2026 10:00", box.Text);
+            Type(box, "19");
+            Assert.Equal(4, box.SelectionStart);
             Type(box, "2");
             Assert.Equal("32.12.2026 10:00", box.Text);
             LeaveBox();
@@ -90,6 +104,9 @@ namespace Altetro.Tests
         public void DecEditRefusesALetterAndCompletesALoneComma()
         {
             var box = Host(new DecEdit());
+            box.Text = "";
+            Type(box, "-");
+            Assert.Equal(0m, box.Value);
             box.Text = "";
             Type(box, "a,");
             Assert.Equal("0,", box.Text);
@@ -135,6 +152,11 @@ namespace Altetro.Tests
             LeaveBox();
             Assert.Equal("1.234,50", box.Text);
             Assert.Equal(1234.5, box.Value);
+            box.Focus();
+            box.Text = "";
+            Type(box, ",5");
+            LeaveBox();
+            Assert.Equal(0.5, box.Value);
         }
 
         [Fact]
@@ -172,6 +194,10 @@ namespace Altetro.Tests
             Application.DoEvents();
             Assert.True(heights[1] > heights[0], heights[0] + " " + heights[1]);
             Assert.True(drawn > 0);
+            var empty = Host(new LargeComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
+            empty.DataSource = new DataTable().DefaultView;
+            using (var bmp = new System.Drawing.Bitmap(empty.Width, empty.Height))
+                empty.DrawToBitmap(bmp, empty.ClientRectangle);
         }
 
         [Fact]

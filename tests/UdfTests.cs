@@ -40,8 +40,8 @@ namespace Altetro.Tests
             Assert.Equal("012340567", Udf.TelFotmat("01-234 567", 0));
             Assert.Equal("x", Udf.BetwenString("a=[ x ] b", "=[", "]"));
             var answered = Answer(DialogResult.OK);
-            Assert.Equal("", Udf.BetwenString("] a=[x", "a=[", "]"));
-            Assert.Equal(1, answered());
+            Assert.Equal("x", Udf.BetwenString("] a=[x]", "a=[", "]"));
+            Assert.Equal(0, answered());
         }
 
         [Fact]
