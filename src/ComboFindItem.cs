@@ -27,19 +27,19 @@ namespace Altetro
         private void OnKeyUp(object sender, KeyEventArgs e)
         {
             // Only the letter keys A-Z run the search.
-            if ((int) e.KeyCode < 65 || (int) e.KeyCode > 90) return;
-            var acantle = this.Text;
+            if (e.KeyCode < Keys.A || e.KeyCode > Keys.Z) return;
+            var typed = this.Text;
             for (var kk = _startIt; kk < Items.Count; kk++)
             {
-                var acon = Items[kk].ToString();
+                var item = Items[kk].ToString();
                 // Matches items whose start equals the typed text, ignoring case.
-                if (acon.Length >= acantle.Length && (acantle + acon.Substring(acantle.Length)).ToUpper() == acon.ToUpper())
+                if (item.Length >= typed.Length && (typed + item.Substring(typed.Length)).ToUpper() == item.ToUpper())
                 {
                     SelectedIndex = kk;
                     Text = Items[kk].ToString();
                     // Selects the completed remainder so further typing replaces it.
-                    SelectionStart = acantle.Length;
-                    SelectionLength = Text.Length - acantle.Length;
+                    SelectionStart = typed.Length;
+                    SelectionLength = Text.Length - typed.Length;
                     _thisone = Text;
                     return;
                 }
@@ -48,9 +48,9 @@ namespace Altetro
             // catch sets the length to 0. A list that ends before StartIt keeps its selection.
             if (_startIt < Items.Count) SelectedIndex = _startIt;
             Text = _thisone;
-            SelectionStart = acantle.Length - 1;
+            SelectionStart = typed.Length - 1;
             try
-            { this.SelectionLength = _thisone.Length - acantle.Length + 1; }
+            { this.SelectionLength = _thisone.Length - typed.Length + 1; }
             catch { SelectionLength = 0; }
         }
     }  
