@@ -46,11 +46,11 @@ namespace Altetro
         /// kao numerička vrijednost, nadvladava standardni text Property kao tip string </summary>
         [System.Reflection.Obfuscation(Feature = "renaming"),Category("Appearance"), Description("Izražava numeričku vrijednost text propertya."), DefaultValue(0)] 
         public decimal Value
-        {set{_value=value; string cwop = _value.ToString(); int nNote = cwop.IndexOf(","); Text = _value.ToString(_format); if (nNote > 0) 
-                { Text = cwop.Substring(0, nNote) + (cwop + "000").Substring(nNote, _precision + 1); } }
+        {set{_value=value; string valueText = _value.ToString(); int commaPos = valueText.IndexOf(","); Text = _value.ToString(_format); if (commaPos > 0) 
+                { Text = valueText.Substring(0, commaPos) + (valueText + "000").Substring(commaPos, _precision + 1); } }
          // Reading the value parses the current text; text that does not parse, such as a lone
          // "-", reads as 0.
-         get{ if (this.Text.Length == 0) return 0; decimal zeroo; decimal.TryParse(this.Text, out zeroo); return zeroo; }
+         get{ if (this.Text.Length == 0) return 0; decimal result; decimal.TryParse(this.Text, out result); return result; }
     }
         /// <summary>Set or Get Currency Character</summary>
         [Category("Behavior"), Description("Gets or sets the character to use as a currency symbol when validating input."),DefaultValue('\0')]
@@ -73,16 +73,16 @@ namespace Altetro
         {
             int key = e.KeyChar;
             // Dopustiti upis brojeva, Backspace, ',' i '-' znaka.
-            if ((Int32)key == 8 || (Int32)key >= 48 && (Int32)key <= 57)    return;
-            var Czew = this.Text;
+            if (key == 8 || key >= 48 && key <= 57)    return;
+            var itext = this.Text;
             if (key == 44)
             {
                 // Accepts a comma while none is present yet, or when the selection replaces it.
-                if (Czew.IndexOf(",") == -1 || this.SelectedText.IndexOf(",") != -1)     return;
+                if (itext.IndexOf(",") == -1 || this.SelectedText.IndexOf(",") != -1)     return;
             }
             if (key == 45)
             {
-                if (Czew == "" || this.SelectionStart == 0) return;
+                if (itext == "" || this.SelectionStart == 0) return;
             }
             // Setting Handled suppresses every key not accepted above, including control
             // characters such as Ctrl+V.
@@ -113,12 +113,12 @@ namespace Altetro
         /// </summary>
         private void LeaveDecEdit(object sender, System.EventArgs e)
         {
-            decimal zeroo = 0;
+            decimal tempValue = 0;
             try
-            { zeroo = decimal.Parse(Text); }
+            { tempValue = decimal.Parse(Text); }
             catch { }
             Javi.Poruka(_format);
-            Text = zeroo.ToString(_format);
+            Text = tempValue.ToString(_format);
             // Parsing back the formatted text makes the value hold exactly the displayed, rounded
             // number.
             _value = decimal.Parse(Text);

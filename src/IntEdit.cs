@@ -62,15 +62,14 @@ namespace Altetro
         {
             int key = e.KeyChar;
             // Dopustiti upis brojeva, Backspace, i '-' znaka za negativne vrijednosti.
-            if ((Int32)key == 8 || (Int32)key >= 48 && (Int32)key <= 57)
+            if (key == 8 || key >= 48 && key <= 57)
                 return;
             // Izvršava se samo ako je dopušteno negativno.
             if (this.AllowNegative)
             {
-                var Czew = this.Text;
                 if (key == 45)
                 {
-                    if (Czew == "" || this.SelectionStart == 0) // treba vidjeti da li minus dolazi na početak stringa.
+                    if (this.Text == "" || this.SelectionStart == 0) // treba vidjeti da li minus dolazi na početak stringa.
                         return;
                 }
             }
