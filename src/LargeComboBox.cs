@@ -24,15 +24,14 @@ namespace Altetro
             // Use the object's Text property.
             var mkod = Tbl[e.Index][0].ToString();
             var mstr = Tbl[e.Index][1].ToString();
-            SizeF size = new SizeF();
             // Measure the string.
-            size = e.Graphics.MeasureString(mstr, Font);
+            SizeF size = e.Graphics.MeasureString(mstr, Font);
             // Set the item's height.
             int maxLine = mkod.Length * 7 + 14; //udaljenost šifre od imena
-            int breakPont = Width - maxLine - 25; //max širina znakova / 
+            int breakPoint = Width - maxLine - 25; //max širina znakova / 
             // For example, text 500 wide with a 200-pixel break point and 15-pixel lines gives
             // 2*15+16 = 46; integer division drops the partial last line.
-            e.ItemHeight = ((int)(size.Width / breakPont)) * (int)size.Height + 16;
+            e.ItemHeight = ((int)(size.Width / breakPoint)) * (int)size.Height + 16;
         }
 
         private void OnDrawItem(object sender, DrawItemEventArgs e)

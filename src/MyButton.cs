@@ -34,14 +34,14 @@ namespace Altetro
         private bool withBorder = true;
         private int _borderSize = 2;
         private bool _isDefault = true;
-        private Rectangle r;
+        private Rectangle iconRect;
    
         public MyButton()
         {
             Size = new Size(120, 30);
             // The icon rectangle sits near the left edge, and the text is shifted right by 10
             // pixels to make room for it.
-            r = new Rectangle(6, 6, 18, 18);
+            iconRect = new Rectangle(6, 6, 18, 18);
             Font = new Font("Calibri", 12, FontStyle.Regular, GraphicsUnit.Point, 238);
             CBo = Color.FromArgb(107, 189, 189);
             COb = Color.FromArgb(100, 200, 255);
@@ -89,7 +89,7 @@ namespace Altetro
                 {
                     rad = 6;
                     Size = new Size(100, 25);
-                    r = new Rectangle(4, 4, 18, 18);
+                    iconRect = new Rectangle(4, 4, 18, 18);
                 }
                 Invalidate();
             }
@@ -160,7 +160,7 @@ namespace Altetro
             }
             // Throws when the image list is empty, so every subclass must fill it in its
             // constructor.
-            e.Graphics.DrawImage(ButtonImg.Images[ImageIndex], r);
+            e.Graphics.DrawImage(ButtonImg.Images[ImageIndex], iconRect);
             using (StringFormat sf = new StringFormat())
             {
                 sf.LineAlignment = StringAlignment.Center;

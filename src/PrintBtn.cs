@@ -88,8 +88,8 @@ namespace Altetro
         {
             // Index 0 is the normal image and index 1 the pressed image, the same layout as
             // FillImageList.
-            ImgLPrintPreview.Images.Add((Image)Udf.GetBitmapFromResx("Printer"));
-            ImgLPrintPreview.Images.Add((Image)Udf.GetBitmapFromResx("Printer1"));
+            ImgLPrintPreview.Images.Add(Udf.GetBitmapFromResx("Printer"));
+            ImgLPrintPreview.Images.Add(Udf.GetBitmapFromResx("Printer1"));
         }
         /// <summary>
         /// Natpis na tasteru kada je u Print modu.
