@@ -425,7 +425,7 @@ namespace Altetro
         /// </summary>
         static public string LeadZeroNum(double Iznos, int Len)
         {
-            string tempString = ((Iznos) * 100).ToString();
+            string tempString = (Iznos * 100).ToString();
             StringBuilder LeadString = new StringBuilder();
 
             int tlen = tempString.Length;
@@ -470,14 +470,14 @@ namespace Altetro
         {
             string n = TextToIntString(text);
             try { return Convert.ToInt32(n); }
-            catch { return (Int32)0; }
+            catch { return 0; }
         }
 
         public static Int64 ToInt64(string text)
         {
             string n = TextToIntString(text);
             try { return Convert.ToInt64(n); }
-            catch { return (Int64)0; }
+            catch { return 0; }
         }
 
         /// <summary>
@@ -521,19 +521,19 @@ namespace Altetro
         {
             short mjesec = Convert.ToInt16(sMjesec.Substring(0, 2));
             int godina = Convert.ToInt16(sMjesec.Substring(3));
-            int stariMjesec = mjesec + Korak;
-            if (stariMjesec > 12)
+            int noviMjesec = mjesec + Korak;
+            if (noviMjesec > 12)
             {
-                stariMjesec -= 12;
+                noviMjesec -= 12;
                 godina++;
             }
-            if (stariMjesec < 1)
+            if (noviMjesec < 1)
             {
-                stariMjesec += 12;
+                noviMjesec += 12;
                 godina--;
             }
 
-            return stariMjesec.ToString("00") + godina.ToString("00");
+            return noviMjesec.ToString("00") + godina.ToString("00");
         }
 
         public static string DDMMYY(DateTime Datum)
@@ -592,8 +592,8 @@ namespace Altetro
             DateTime mjesecnikPocetak = Datum.AddDays(1 - Datum.Day);
             DateTime mjesecnikKraj = mjesecnikPocetak.AddMonths(1).AddDays(-1);
             int Danamj = mjesecnikKraj.Day;
-            DateTime SaPoneldjka = mjesecnikKraj.AddDays(-Danamj);
-            int DanUTj = (int)SaPoneldjka.DayOfWeek;
+            DateTime DanPrijePocetka = mjesecnikKraj.AddDays(-Danamj);
+            int DanUTj = (int)DanPrijePocetka.DayOfWeek;
             int Sati = 0;
             for (int i = 0; i < Danamj; i++)
             {
@@ -735,9 +735,7 @@ namespace Altetro
         /// </summary>
         public static bool ValidIban(string ibanValue)
         {
-            bool result = true;
-
-            result = Regex.IsMatch(ibanValue, "^[A-Z0-9]");
+            bool result = Regex.IsMatch(ibanValue, "^[A-Z0-9]");
 
             ibanValue = ibanValue.Replace(" ", string.Empty);
             ibanValue = ibanValue.Replace("-", string.Empty);
@@ -845,15 +843,15 @@ namespace Altetro
         public static bool ValidZiro(string ZiroText)
         {
             int Pos = ZiroText.IndexOf("-");
-            bool isBad = Valid11(ZiroText.Substring(0, 9).Trim(), 7);
-            if (!isBad)
+            bool isValid = Valid11(ZiroText.Substring(0, 9).Trim(), 7);
+            if (!isValid)
             {
                 Javi.Poruka(2, "Neispravan TEKUĆI RAČUN OBAVEZNIKA! Provjeriti brojeve!");
-                return isBad;
+                return isValid;
             }
-            isBad = Valid11(ZiroText.Substring(Pos + 1, 10).Trim(), 10);
-            if (!isBad) Javi.Poruka(2, "Neispravan TEKUĆI RAČUN BANKE! Provjeriti brojeve!");
-            return isBad;
+            isValid = Valid11(ZiroText.Substring(Pos + 1, 10).Trim(), 10);
+            if (!isValid) Javi.Poruka(2, "Neispravan TEKUĆI RAČUN BANKE! Provjeriti brojeve!");
+            return isValid;
         }
 
         /// <summary>
@@ -887,7 +885,6 @@ namespace Altetro
             byte[] content = new byte[fs.Length];
             fs.Read(content, 0, content.Length);
             fs.Close();
-            System.Text.UnicodeEncoding encoding = new System.Text.UnicodeEncoding();
             SHA1Managed sha1 = new SHA1Managed();
             byte[] result = sha1.ComputeHash(content);
             string s = string.Empty;
@@ -901,7 +898,7 @@ namespace Altetro
         public static string CheckDir(string path)
         {
             // varanje direktorija
-            if (!Directory.Exists(@path)) Directory.CreateDirectory(@path);
+            if (!Directory.Exists(path)) Directory.CreateDirectory(path);
             return path;
         }
         /// <summary>
@@ -912,7 +909,7 @@ namespace Altetro
             // varanje direktorija
             int Pos = path.LastIndexOf(@"\");
             string aDir = path.Substring(0, Pos + 1) + subDir + @"\";
-            if (!Directory.Exists(@aDir)) Directory.CreateDirectory(@aDir);
+            if (!Directory.Exists(aDir)) Directory.CreateDirectory(aDir);
             return aDir;
         }
 
@@ -926,7 +923,7 @@ namespace Altetro
         {
             nIznos = System.Math.Abs(nIznos);
 
-            string[] nJed = {
+            string[] nStotice = {
                                 "",
                                 "sto",
                                 "dvjesta",
@@ -952,7 +949,7 @@ namespace Altetro
                                 "devedeset"
                             };
 
-            string[] nSti =
+            string[] nNaest =
                             {
                                 "deset",
                                 "jedanaest",
@@ -966,7 +963,7 @@ namespace Altetro
                                 "devetnaest"
                             };
 
-            string[] nJedSt = {
+            string[] nJedinice = {
                                    "",
                                    "jedna",
                                    "dvije",
@@ -992,7 +989,7 @@ namespace Altetro
 
             string ToWords = "";
 
-            bool pTisSt = false;
+            bool pNaest = false;
             // Set by a non-zero digit, so an all-zero million or thousands group gets no word.
             bool PunaGrupa = false;
             for (int i = Pomak; i < 15; i++)
@@ -1008,7 +1005,7 @@ namespace Altetro
                     //stotice 1,5,9
                     if (i == 1 || i == 5 || i == 9)
                     {
-                        ToWords = ToWords + nJed[iCifra];
+                        ToWords = ToWords + nStotice[iCifra];
                         continue;
                     }
 
@@ -1016,17 +1013,17 @@ namespace Altetro
                     if (i == 2 || i == 6 || i == 10 || i == 13)
                     {
                         // deseteke
-                        if (iCifra == 1) { pTisSt = true; continue; }
+                        if (iCifra == 1) { pNaest = true; continue; }
                         ToWords = ToWords + nDes[iCifra];
                         continue;
                     }
 
                     if (i == 3 || i == 7 || i == 11 || i == 14)
                     {
-                        if (pTisSt) { pTisSt = false; part = nSti[iCifra];}
+                        if (pNaest) { pNaest = false; part = nNaest[iCifra];}
                         else
                         {
-                            part = nJedSt[iCifra];
+                            part = nJedinice[iCifra];
                             if (iCifra == 1 & (i == 3)) part = "jedan";
                         }
                         ToWords = ToWords + part;
