@@ -13,7 +13,7 @@ namespace Altetro
         /// skips item 0.
         /// </summary>
         private int _startIt = 1;
-        private string _thisone;
+        private string _lastMatch;
        
         public ComboFindItem()
         {
@@ -40,17 +40,17 @@ namespace Altetro
                     // Selects the completed remainder so further typing replaces it.
                     SelectionStart = typed.Length;
                     SelectionLength = Text.Length - typed.Length;
-                    _thisone = Text;
+                    _lastMatch = Text;
                     return;
                 }
             }
             // With no match, restores the last matched text; before any match it is null and the
             // catch sets the length to 0. A list that ends before StartIt keeps its selection.
             if (_startIt < Items.Count) SelectedIndex = _startIt;
-            Text = _thisone;
+            Text = _lastMatch;
             SelectionStart = typed.Length - 1;
             try
-            { this.SelectionLength = _thisone.Length - typed.Length + 1; }
+            { this.SelectionLength = _lastMatch.Length - typed.Length + 1; }
             catch { SelectionLength = 0; }
         }
     }  
