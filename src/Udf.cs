@@ -46,15 +46,7 @@ namespace Altetro
             if (end_pos == -1) end_pos = line.Length;
 
             len = end_pos - start_pos;
-            try
-            {
-                return line.Substring(start_pos, len).Trim();
-            }
-            catch
-            {
-                Javi.Poruka(line + " - krivi header reda u IZJMT6.dat file ");
-                return string.Empty;
-            }
+            return line.Substring(start_pos, len).Trim();
         }
 
         /// <summary>
